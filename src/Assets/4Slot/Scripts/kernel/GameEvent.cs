@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GameEvent
+{
+    public MonoBehaviour owner;
+    public int eventType;
+    public int status;
+}

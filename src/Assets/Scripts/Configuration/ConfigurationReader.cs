@@ -1,0 +1,67 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class ConfigurationReader
+{
+	public static object getValue (MonoBehaviour component, string group, string variable)
+	{
+		ConfigurationClass[] tmaComponents = component.GetComponents<ConfigurationClass> ();
+		for (int i=0; i<tmaComponents.Length; i++) {
+			if(group == null){
+				return tmaComponents[i].getConfigurationValue (variable);
+			}
+			else if (tmaComponents[i].group.Equals (group)) {
+				return tmaComponents[i].getConfigurationValue (variable);
+			}
+		}
+		throw new UnityException("Configuration isn't found");
+	}
+
+	public static List<object> getValueList (MonoBehaviour component, string group, string variable)
+	{
+		ConfigurationClass[] tmaComponents = component.GetComponents<ConfigurationClass> ();
+		List<object> toRet = new List<object> ();
+		for (int i=0; i<tmaComponents.Length; i++) {
+			if(group == null){
+				toRet.Add (tmaComponents[i].getConfigurationValue (variable));
+			}
+			else if (tmaComponents[i].group.Equals (group)) {
+				toRet.Add (tmaComponents[i].getConfigurationValue (variable));
+			}
+		}
+		return toRet;
+	}
+
+	public static Dictionary<string, object> getValueDictionary (MonoBehaviour component, string group, string variable)
+	{
+		MapConfigurationClass[] tmaComponents = component.GetComponents<MapConfigurationClass> ();
+		Dictionary<string, object> toRet = new Dictionary<string, object> ();
+		for (int i=0; i<tmaComponents.Length; i++) {
+			if(group == null){
+				toRet.Add (tmaComponents[i].key,tmaComponents[i].getConfigurationValue (variable));
+			} else if (tmaComponents[i].group.Equals (group)) {
+				toRet.Add (tmaComponents[i].key,tmaComponents[i].getConfigurationValue (variable));
+			}
+		}
+		return toRet;
+	}
+
+
+
+	public static void clean(MonoBehaviour component){
+		ConfigurationClass[] tmaComponents = component.GetComponents<ConfigurationClass> ();
+		for (int i=0; i<tmaComponents.Length; i++) {
+			Object.Destroy(tmaComponents[i]);
+		}
+	}
+
+	public static string arrayToString (object[] arr)
+	{
+		string toRet = "[";
+		for (int i=0; i<arr.Length; i++) {
+			toRet += arr[i] + ",";
+		}
+		toRet = toRet.Substring(0, toRet.Length - 1);
+		return toRet + "]";
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public abstract class MapConfigurationClass :ConfigurationClass{
+	public string key;
+}

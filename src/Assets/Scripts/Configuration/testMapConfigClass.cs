@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class testMapConfigClass : MapConfigurationClass {
+	public int value;
+
+	public override object getConfigurationValue (string name)
+	{
+		return value;
+	}
+
+}

@@ -1,0 +1,5 @@
+public interface  CrontabEventListener {
+
+	void onTick (string name);
+	
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface iButtonListener {
+
+	void ButtonClick (iTagable tagable);
+	
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public interface iMousable {
+
+	void publicMouseDown();
+	
+	void publicMouseUp();
+	
+	void publicMouseDrag();
+
+}

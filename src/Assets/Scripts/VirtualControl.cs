@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class VirtualControl : MonoBehaviour {
+
+	bool mousePressed;
+	Vector2 mousePos;
+
+	public Transform road;
+	public Transform center;
+
+	Vector2 c2 = new Vector2(0.5f, 0.5f);
+	
+	// Update is called once per frame
+	void Update () {
+
+		Vector2 c1 = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+		Vector2 delta = mousePos - c2;
+		print ("1=" + c1 + "    " +c2 +"   " +Vector2.Angle(c1,c2) + "   " + Mathf.Atan2(delta.y, delta.x));
+
+
+	}
+
+	void OnMouseDown() {
+
+		float y = Input.mousePosition.y - center.position.y;
+
+		if (y == 0) {
+						return;
+				}
+		
+	}
+
+	void OnMouseUp() {
+		mousePressed = false;
+	}
+
+	void OnMouseDrag() {
+		if (!mousePressed) {
+			return;
+		}
+	}
+}
