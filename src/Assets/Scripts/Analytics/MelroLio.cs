@@ -138,7 +138,7 @@ public class MelroLio : MonoBehaviour {
 				break;
 			}
 		}
-		if (connect.isDone) {
+		if (connect.isDone && connect.error == null) {
 			parceResponce(connect.text);
 		} else if (connect.error == null) {
 			sendingFailed();
@@ -168,7 +168,7 @@ public class MelroLio : MonoBehaviour {
 		form.AddField ("data", data);
 		WWW connect = new WWW (serverUrl, form);
 		yield return connect;
-		if (connect.isDone) {
+		if (connect.isDone && connect.error == null) {
 			parceResponce(connect.text);
 		} else if (connect.error == null) {
 			sendingFailed();
