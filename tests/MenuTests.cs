@@ -1,0 +1,140 @@
+using Soomla.Store;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests : EngineTest {
+	internal static string text(string name) { return find<Text>(name).text; }
+	internal static int coins() { return StoreInventory.GetItemBalance(DataIAP.COINS_ID); }
+	static GameObject build<T>(string name) where T : Component {
+		GameObject go = null;
+		Engine.Build(delegate { go = Scenes.obj(name, null, 0, 0); go.AddComponent<T>(); });
+		return go;
+	}
+
+	[Fact]
+	public void J10_menuShowsBestTimeAndCoins() {
+		PlayerPrefs.SetString("best_time", "01:23");
+		StoreInventory.GiveItem(DataIAP.COINS_ID, 70);
+		load("MainMenu");
+		Assert.Equal("01:23", text("BestTime"));
+		Assert.Equal("70", text("Coins"));
+		Assert.Empty(errors);
+	}
+
+	[Fact]
+	public void J11_tutorialOfferOnTheFirstRunOnly() {
+		load("MainMenu");
+		Assert.NotNull(GameObject.Find("TutorialOffer"));
+		click("Cancel");
+		Assert.Null(GameObject.Find("TutorialOffer"));
+		restart();
+		load("MainMenu");
+		Assert.Null(GameObject.Find("TutorialOffer"));
+	}
+
+	[Fact]
+	public void J12_rateDialogOpensTheStorePage() {
+		PlayerPrefs.SetInt("levelStartCount", 4);
+		load("Game");
+		click("RateButton");
+		Assert.Contains("OpenURL: market://details?id=" + Application.productName, log);
+		Assert.Null(GameObject.Find("RateDialog"));
+		Assert.Empty(errors);
+	}
+
+	[Fact]
+	public void J12_rateDialogComesEveryFifthStartUntilRated() {
+		for (int round = 0; round < 3; round++) {
+			for (int i = 1; i < 5; i++) {
+				load("Game");
+				Assert.Null(GameObject.Find("RateDialog"));
+			}
+			load("Game");
+			if (round == 2) {
+				Assert.Null(GameObject.Find("RateDialog"));
+				break;
+			}
+			click(round == 0 ? "RateCancel" : "RateButton");
+			Assert.Null(GameObject.Find("RateDialog"));
+			Assert.Equal(round, log.FindAll(m => m.StartsWith("OpenURL")).Count);
+		}
+	}
+
+	[Fact]
+	public void J13_scenesLoadThroughTheLoadingScreen() {
+		load("MainMenu");
+		click("Garage");
+		Assert.Equal("LoadingScene", Application.loadedLevelName);
+		Text loading = find<Text>("LoadingText"), tip = find<Text>("LoadingTip");
+		SpriteRenderer indicator = find<SpriteRenderer>("Indicator");
+		Time.deltaTime = 0.1f;
+		Engine.RunFrame();
+		Assert.Equal("Loading...", loading.text);
+		Assert.Equal("Detecting gravitation", tip.text);
+		Assert.Equal("indicator0", indicator.sprite.name);
+		Assert.Equal("Garage", Application.loadedLevelName);
+
+		build<buttonBehaviour>("Buttons").GetComponent<buttonBehaviour>().startMainMenu();
+		Engine.RunFrame();
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		build<AutoLevelLoader>("Auto").GetComponent<AutoLevelLoader>().sceneName = "Garage";
+		Engine.RunFrame();
+		Assert.Equal("Garage", Application.loadedLevelName);
+		GameObject door = build<exitDoor>("Door");
+		door.SendMessage("OnTriggerEnter2D", Scenes.obj("Body", null, 0, 0).AddComponent<BoxCollider2D>());
+		Engine.RunFrame();
+		Assert.Equal("Tutorial", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void J14_soundButtonTurnsSoundOff() {
+		load("MainMenu");
+		AudioSource music = find<AudioSource>("Music");
+		Assert.True(music.enabled);
+		click("SoundButton");
+		Assert.Equal(0, PlayerPrefs.GetInt("sound"));
+		Assert.Equal("sound0", find<SpriteRenderer>("SoundButton").sprite.name);
+		Assert.False(music.enabled);
+
+		GameObject player = build<AudioSource>("SoundPlayer");
+		AudioClip[] clips = { new AudioClip(), new AudioClip() };
+		player.AddComponent<SoundPlayerScript>().sounds = clips;
+		SoundPlayerScript.getInstance().playSound(1);
+		Assert.Same(clips[1], player.GetComponent<AudioSource>().lastOneShot);
+	}
+
+	[Fact]
+	public void J14_soundSettingSurvivesSceneLoadsAndReachesKeptSources() {
+		load("MainMenu");
+		AudioSource kept = find<AudioSource>("Music");
+		click("SoundButton");
+		click("Garage");
+		frames(1);
+		Assert.Equal("Garage", Application.loadedLevelName);
+		Assert.NotNull(kept);
+		Assert.False(kept.enabled);
+		load("MainMenu");
+		Assert.Equal("sound0", find<SpriteRenderer>("SoundButton").sprite.name);
+		AudioSource[] sources = Object.FindObjectsOfType<AudioSource>();
+		Assert.Equal(2, sources.Length);
+		foreach (AudioSource source in sources) Assert.False(source.enabled);
+		click("SoundButton");
+		foreach (AudioSource source in sources) Assert.True(source.enabled);
+	}
+
+	[Fact]
+	public void J17_balanceChangesUpdateTheCoinsText() {
+		load("MainMenu");
+		Assert.Contains("SOOMLA INITIALIZED", log);
+		StoreInventory.GiveItem(DataIAP.COINS_ID, 30);
+		Assert.Equal("30", text("Coins"));
+		StoreInventory.TakeItem(DataIAP.COINS_ID, 10);
+		Assert.Equal("20", text("Coins"));
+		click("Garage");
+		frames(2);
+		Assert.Equal("20", text("Coins"));
+		StoreInventory.GiveItem(DataIAP.COINS_ID, 5);
+		Assert.Equal("25", text("Coins"));
+	}
+}
