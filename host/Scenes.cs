@@ -137,6 +137,7 @@ public static class Scenes {
 		gl.gameOverDialogName = "GameOver";
 		gl.pauseDialogName = "Pause";
 		gl.bgMusicAs = obj("Music", null, 0, 0).AddComponent<AudioSource>();
+		gl.bgMusicAs.gameObject.AddComponent<SoundSourceController>().persistensName = "sound";
 
 		GameObject body = obj("Body", null, 0, 0);
 		animation(body, sprites("color", 5));
