@@ -40,6 +40,7 @@ public class ClickManager : MonoBehaviour {
 	}
 
 	public void removeListenerNotStatic(MouseListenner mouseListenner){
+		commonListeners.Remove(mouseListenner);
 		foreach (KeyValuePair<int, List<MouseListenner>> v in listenersByStates.getStore()) {
 			v.Value.Remove(mouseListenner);
 		}
