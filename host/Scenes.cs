@@ -14,6 +14,8 @@ public static class Scenes {
 		SceneManager.AddScene("Tutorial", 3, delegate { game(true); });
 		SceneManager.AddScene("LoadingScene", 4, loadingScene);
 		Engine.Build(resources);
+		// MelroLio sends to the local analytics server stand-in unless a run has set another server.
+		if (!PlayerPrefs.HasKey("MelroLioServerUrl")) PlayerPrefs.SetString("MelroLioServerUrl", "http://127.0.0.1:8085/dataLogger");
 	}
 
 	public static GameObject obj(string name, Transform parent, float x, float y) {
