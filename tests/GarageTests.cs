@@ -44,6 +44,18 @@ public class GarageTests : EngineTest {
 	}
 
 	[Fact]
+	public void aHiddenDialogsButtonTakesNoTap() {
+		StoreInventory.GiveItem(DataIAP.COINS_ID, 450);
+		load("Garage");
+		click("Upgrade0");
+		Vector3 ok = GameObject.Find("BuyOk").transform.position;
+		click("BuyOk");
+		click(ok);
+		Assert.Equal(250, coins());
+		Assert.Equal("2", text("InjectorLevel"));
+	}
+
+	[Fact]
 	public void tooFewCoinsOrTopLevelBuysNothing() {
 		PlayerPrefs.SetInt("currentTankSizeLevel", 9);
 		StoreInventory.GiveItem(DataIAP.COINS_ID, 30);

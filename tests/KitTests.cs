@@ -71,6 +71,11 @@ public class KitTests : EngineTest {
 		Assert.Equal("full(Clone)", icons.GetChild(3).name);
 		Assert.Equal("empty(Clone)", icons.GetChild(4).name);
 		Assert.Equal(new Vector3(1, -2, 0), icons.GetChild(4).position);
+		lc.setLifeCount(1);
+		lc.onTick(string.Empty);
+		frames(1);
+		Assert.Equal(5, icons.childCount);
+		Assert.Equal("empty(Clone)", icons.GetChild(1).name);
 	}
 
 	[Fact]
@@ -85,6 +90,16 @@ public class KitTests : EngineTest {
 		recoveryStarted(61);
 		restart();
 		Assert.Equal(4, lives().getLifeCount());
+	}
+
+	[Fact]
+	public void aLifeLostAfterARefillRecoversAFullPeriodLater() {
+		PlayerPrefs.SetInt("GlobalLifeCount", 4);
+		recoveryStarted(50);
+		LifeCounter lc = lives();
+		lc.setLifeCount(5);
+		lc.setLifeCount(4);
+		Assert.InRange(lc.getTimeToRecoveryInSecond(), 59, 60);
 	}
 
 	Levels levels() {

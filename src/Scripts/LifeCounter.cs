@@ -22,6 +22,8 @@ public class LifeCounter : MonoBehaviour, CrontabEventListener
         lifeCount = newLifeCount;
         if (lifeCount < maxLifeCount && recoveryStarted == System.DateTime.MinValue)
             recoveryStarted = System.DateTime.Now;
+        else if (lifeCount >= maxLifeCount)
+            recoveryStarted = System.DateTime.MinValue;
         else
             updateLifeCount();
         PlayerPrefs.SetInt("GlobalLifeCount", lifeCount);

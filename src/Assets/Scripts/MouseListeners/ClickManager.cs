@@ -61,7 +61,7 @@ public class ClickManager : MonoBehaviour {
 				tempListeners = commonListeners;
 			}
 			for (int i = 0; i < tempListeners.Count; i++) {
-				if (tempListeners[i].isCoverPixel(lastMousePos)) {
+				if (tempListeners[i].gameObject.activeInHierarchy && tempListeners[i].isCoverPixel(lastMousePos)) {
 					draggedMouseListener = tempListeners[i];
 					tempListeners[i].OnMyMouseDown();
 					break;

@@ -21,6 +21,9 @@ public class CustomIconLayout : MonoBehaviour ,iWriter{
 		if (list == null) {
 			return;
 		}
+		for (int i=0; i<transform.childCount; i++) {
+			Destroy(transform.GetChild(i).gameObject);
+		}
 		for (int i=0; i<list.Length; i++) {
 			Vector2 pos = new Vector2(transform.position.x+xDistance*(i%colCount),transform.position.y-yDistance*(i/colCount));
 			Transform tempIcon = (Transform)Instantiate(prefabs[list[i]],pos,Quaternion.identity);
