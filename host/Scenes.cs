@@ -104,7 +104,6 @@ public static class Scenes {
 		music.AddComponent<AudioSource>().clip = new AudioClip();
 		SoundSourceController ssc = music.AddComponent<SoundSourceController>();
 		ssc.persistensName = "sound";
-		ssc.dontDestroyOnLoad = true;
 
 		obj("MelroLio", null, 0, 0).AddComponent<MelroLio>().applicationName = Application.productName;
 		GameObject ga = obj("GoogleAnalytics", null, 0, 0);
@@ -139,7 +138,8 @@ public static class Scenes {
 		gl.gameOverDialogName = "GameOver";
 		gl.pauseDialogName = "Pause";
 		gl.bgMusicAs = obj("Music", null, 0, 0).AddComponent<AudioSource>();
-		gl.bgMusicAs.gameObject.AddComponent<SoundSourceController>().persistensName = "sound";
+		SoundSourceController sound = gl.bgMusicAs.gameObject.AddComponent<SoundSourceController>();
+		sound.persistensName = "sound";
 
 		GameObject body = obj("Body", null, 0, 0);
 		animation(body, sprites("color", 5));
@@ -149,6 +149,7 @@ public static class Scenes {
 		body.AddComponent<WheelJoint2D>();
 		bs.audioSoursesCoin = body.AddComponent<AudioSource>();
 		bs.audioSourseOil = body.AddComponent<AudioSource>();
+		sound.sources = new AudioSource[] { bs.audioSoursesCoin, bs.audioSourseOil };
 		bs.gl = gl;
 		bs.coinText = text("Coins", cam);
 		bs.oilImage = obj("Fuel", cam, -6, 4).AddComponent<Image>();
@@ -219,6 +220,7 @@ public static class Scenes {
 
 	static void garage() {
 		common();
+		levelButton("MainMenuButton", -7, 4, "MainMenu");
 		GarageController gc = obj("Garage", null, 0, 0).AddComponent<GarageController>();
 		gc.car = obj("Car", null, 0, 0).transform;
 		string[] parts = { "WheelBack", "WheelFront", "CarBody", "Tribal" };
@@ -322,6 +324,8 @@ public static class Scenes {
 
 		GameObject tutorial = roadBlock("tutorial", 0, 0);
 		tutorial.transform.Find("fuel").gameObject.SetActive(true);
+		// Above 999999: the wheels lay no road on the tutorial's own surface.
+		tutorial.transform.Find("road").GetComponent<Tagable>().objectTag = 1000000;
 		pickup("coin", tutorial.transform, 7, 1, -6);
 		GameObject flags = obj("flags", tutorial.transform, 0, 0);
 		for (int i = 0; i < 6; i++) {
@@ -331,6 +335,7 @@ public static class Scenes {
 
 		GameObject gameOver = new GameObject("GameOver");
 		animation(obj("Reason", gameOver.transform, 0, 0), sprites("reason", 3));
+		button<ButtonLevelWithSceneLoader>("MainMenuButton", gameOver.transform, 0, -2, 0, null).levelName = "MainMenu";
 		gameOver.SetActive(false);
 		Resources.Add("Dialogs/GameOver", gameOver);
 

@@ -105,22 +105,20 @@ public class MenuTests : EngineTest {
 	}
 
 	[Fact]
-	public void J14_soundSettingSurvivesSceneLoadsAndReachesKeptSources() {
+	public void J14_soundSettingSurvivesSceneLoadsWithOneMenuMusic() {
 		load("MainMenu");
-		AudioSource kept = find<AudioSource>("Music");
 		click("SoundButton");
 		click("Garage");
 		frames(1);
 		Assert.Equal("Garage", Application.loadedLevelName);
-		Assert.NotNull(kept);
-		Assert.False(kept.enabled);
-		load("MainMenu");
+		Assert.Empty(Object.FindObjectsOfType<AudioSource>());
+		click("MainMenuButton");
+		frames(2);
 		Assert.Equal("sound0", find<SpriteRenderer>("SoundButton").sprite.name);
-		AudioSource[] sources = Object.FindObjectsOfType<AudioSource>();
-		Assert.Equal(2, sources.Length);
-		foreach (AudioSource source in sources) Assert.False(source.enabled);
+		AudioSource music = Assert.Single(Object.FindObjectsOfType<AudioSource>());
+		Assert.False(music.enabled);
 		click("SoundButton");
-		foreach (AudioSource source in sources) Assert.True(source.enabled);
+		Assert.True(music.enabled);
 	}
 
 	[Fact]

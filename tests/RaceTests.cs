@@ -14,6 +14,11 @@ public class RaceTests : EngineTest {
 		return null;
 	}
 
+	// The tutorial's one road block.
+	static Transform tutorial() {
+		return GameObject.Find("Road").transform.GetChild(0);
+	}
+
 	static Collider2D part(Transform t, string name) {
 		return t.Find(name).GetComponent<Collider2D>();
 	}
@@ -101,14 +106,25 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
+	public void J14_pickupsAreSilentWithTheSoundOff() {
+		PlayerPrefs.SetInt("sound", 0);
+		load("Game");
+		pick(part(block(1), "coin"));
+		pick(part(block(1), "fuel"));
+		BodyScript bs = find<BodyScript>("Body");
+		Assert.False(bs.audioSoursesCoin.isPlaying);
+		Assert.False(bs.audioSourseOil.isPlaying);
+	}
+
+	[Fact]
 	public void J4_theTankCapsTheFuelAndTheTutorialKeepsItsCoins() {
 		load("Tutorial");
 		BodyScript bs = find<BodyScript>("Body");
 		bs.fuel = 40;
-		pick(part(block(0), "fuel"));
+		pick(part(tutorial(), "fuel"));
 		Assert.Equal(50f, bs.fuel);
 		Assert.Equal(1f, find<Image>("Fuel").fillAmount);
-		pick(part(block(0), "coin"));
+		pick(part(tutorial(), "coin"));
 		Assert.Equal("1", find<Text>("Coins").text);
 		Application.LoadLevel("LoadingScene");
 		frames(1);
@@ -146,6 +162,9 @@ public class RaceTests : EngineTest {
 		Assert.Equal("reason2", reason());
 		pick(part(block(1), "coin"));
 		Assert.Equal("", find<Text>("Coins").text);
+		click("MainMenuButton");
+		frames(1);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Empty(errors);
 	}
 
@@ -209,7 +228,8 @@ public class RaceTests : EngineTest {
 	public void J8_tutorialHintsInOrderThenTheFinishDialog() {
 		load("Tutorial");
 		Text message = find<Text>("TutorialMessage");
-		Transform flags = block(0).Find("flags");
+		Transform flags = tutorial().Find("flags");
+		hit("BackWheel", part(tutorial(), "road"));
 		Assert.StartsWith("Rotate your device to drive FORWARD", message.text);
 		pick(part(flags, "flag"));
 		Assert.StartsWith("Great!", message.text);
@@ -217,8 +237,8 @@ public class RaceTests : EngineTest {
 		pick(flags.GetChild(5).GetComponent<Collider2D>());
 		Assert.StartsWith("OK, now go around", message.text);
 		Assert.Null(GameObject.Find("FinishTutorial"));
-		pick(part(block(0), "fuel"));
-		pick(part(block(0), "coin"));
+		pick(part(tutorial(), "fuel"));
+		pick(part(tutorial(), "coin"));
 		for (int i = 0; i < 6; i++) pick(flags.GetChild(i).GetComponent<Collider2D>());
 		Assert.NotNull(GameObject.Find("FinishTutorial"));
 		Assert.StartsWith("Now you are ready!", message.text);
@@ -232,13 +252,13 @@ public class RaceTests : EngineTest {
 		load("Tutorial");
 		Text message = find<Text>("TutorialMessage");
 		Animator hint = find<Animator>("TutorialController");
-		pick(part(block(0), "coin"));
+		pick(part(tutorial(), "coin"));
 		Assert.StartsWith("Collect coins", message.text);
 		Assert.Equal(4, hint.GetInteger("state"));
 		click(Camera.main.transform.position);
 		Assert.StartsWith("Rotate your device", message.text);
 		Assert.Equal(1, hint.GetInteger("state"));
-		pick(part(block(0), "fuel"));
+		pick(part(tutorial(), "fuel"));
 		Assert.StartsWith("Your car need fuel", message.text);
 		click(Camera.main.transform.position);
 		Assert.StartsWith("Rotate your device", message.text);

@@ -51,11 +51,11 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public bool isPlaying;
-		// The clip last given to PlayOneShot, as a speaker would have sounded it.
+		// The clip last given to PlayOneShot, as a speaker would have sounded it. A disabled source plays nothing.
 		public AudioClip lastOneShot;
-		public void Play() { isPlaying = true; }
+		public void Play() { isPlaying = enabled; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+		public void PlayOneShot(AudioClip clip) { if (enabled) lastOneShot = clip; }
 	}
 
 	public class Animator : Behaviour {
