@@ -93,8 +93,7 @@ public class AnalyticsTests : EngineTest, IDisposable {
 			+ Application.version + ", game platform : LinuxPlayer, system lang : " + Application.systemLanguage + " label= value=0", log);
 		GADefault.logEventStatic("race", "end", "fuel", 3);
 		Assert.Contains("GA event: category=race action=end label=fuel value=3", log);
-		UnityEngine.Object.Destroy(GameObject.Find("GoogleAnalytics"));
-		frames(1);
+		Engine.Quit();
 		Assert.Contains("GA session stopped", log);
 		int count = log.Count;
 		GADefault.logEventStatic("race", "end", "fuel", 3);

@@ -46,16 +46,9 @@ public abstract class EngineTest : IDisposable {
 		Scenes.register();
 	}
 
-	// A mouse press and release at a world point, through Input and the ClickManager.
+	// A tap at a world point, as the host gives it through Input to the ClickManager.
 	protected static void click(Vector3 world) {
-		Camera cam = Camera.main;
-		float height = 2 * cam.orthographicSize, width = height * Screen.width / Screen.height;
-		Vector3 c = cam.transform.position;
-		Input.mousePosition = new Vector3(((world.x - c.x) / width + 0.5f) * Screen.width, ((world.y - c.y) / height + 0.5f) * Screen.height, 0);
-		Input.SetMouseButton(true);
-		Engine.RunFrame();
-		Input.SetMouseButton(false);
-		Engine.RunFrame();
+		Program.tap(world);
 	}
 
 	protected static void click(string name) {

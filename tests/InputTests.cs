@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -23,6 +25,30 @@ public class InputTests : EngineTest {
 		button.setActive(false);
 		click(new Vector3(2, 1, 0));
 		Assert.Single(recorder.tags);
+	}
+
+	[Fact]
+	public void hostCommandsTapTiltRunAndPrintTheScreen() {
+		load("MainMenu");
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try {
+			Program.command("tap -5 3");
+			Assert.Equal("MainMenu", Application.loadedLevelName);
+			Program.command("tap 0 0");
+			Program.command("run 2");
+			Program.command("tilt 0.5 0");
+			Program.command("tap 1");
+			Program.command("screen");
+		} finally {
+			Console.SetOut(console);
+		}
+		Assert.Equal("Garage", Application.loadedLevelName);
+		Assert.Equal(new Vector3(0.5f, 0, 0), Input.acceleration);
+		Assert.Contains("unknown command: tap 1", output.ToString());
+		Assert.Contains("WheelCost: 200", output.ToString());
+		Assert.Contains("button Next1: 1 -2", output.ToString());
 	}
 
 	[Fact]

@@ -18,6 +18,11 @@ namespace UnityEngine {
 			Vector3 p = transform.position;
 			return new Vector3(p.x + (position.x / Screen.width - 0.5f) * width, p.y + (position.y / Screen.height - 0.5f) * height, p.z + position.z);
 		}
+		public Vector3 WorldToScreenPoint(Vector3 position) {
+			float height = 2 * orthographicSize, width = height * Screen.width / Screen.height;
+			Vector3 p = transform.position;
+			return new Vector3(((position.x - p.x) / width + 0.5f) * Screen.width, ((position.y - p.y) / height + 0.5f) * Screen.height, position.z - p.z);
+		}
 		public Vector3 ScreenToViewportPoint(Vector3 position) {
 			return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
 		}
