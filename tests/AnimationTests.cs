@@ -59,6 +59,13 @@ public class AnimationTests : EngineTest {
 		Assert.Equal("s2", ra.getCurrentSprite().name);
 		ra.playNextAnimation();
 		Assert.Equal(0, ra.getCurrentAnimation());
+		ra = Scenes.animation(new GameObject("F"), Scenes.sprites("f", 3));
+		ra.playPrevAnimation();
+		Assert.Equal("f2", ra.getCurrentSprite().name);
+		PostLoadRendererAnimation pl = new GameObject("P").AddComponent<PostLoadRendererAnimation>();
+		pl.setAnimations(new[] { "Backgrounds/day", "Backgrounds/night" });
+		pl.playPrevAnimation();
+		Assert.Equal("night0(Clone)", pl.getCurrentSprite().name);
 		new GameObject("B").AddComponent<BivaluedAnimationController>();
 		new GameObject("L").AddComponent<LaunchableAnimationController>();
 		Assert.Equal(2, errors.FindAll(e => e.StartsWith("MissingComponentException")).Count);

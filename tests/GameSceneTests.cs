@@ -35,17 +35,18 @@ public class GameSceneTests : EngineTest {
 
 	[Fact]
 	public void J5_raceEndsWhenTheFuelRunsOut() {
+		Time.deltaTime = 1f / 30;
 		load("Game");
 		BodyScript bs = find<BodyScript>("Body");
-		frames(2400);
+		frames(1200);
 		Assert.False(bs.wheelFly[0] || bs.wheelFly[1]);
 		Assert.Null(GameObject.Find("GameOver(Clone)"));
-		frames(200);
+		frames(100);
 		Assert.True(bs.fuel < 0);
 		Assert.Equal("reason0", find<SpriteRenderer>("Reason").sprite.name);
 		Text timer = find<Text>("Timer");
 		string time = timer.text;
-		frames(120);
+		frames(60);
 		Assert.Equal(time, timer.text);
 		Assert.False(find<GameLogic>("GameLogic").gameActive);
 		Assert.Empty(errors);

@@ -340,14 +340,14 @@ public class KitTests : EngineTest {
 		new GameObject("Planet").AddComponent<atmosphere>();
 		new GameObject("VC").AddComponent<VirtualControl>();
 		new GameObject("Turn").AddComponent<test>();
-		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(1000, 0) } };
-		frames(1);
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(1000, 0), deltaPosition = new Vector2(1000, 0) } };
+		frames(2);
 		find<spaceScript>("Space").dropCar();
 		GameObject.Find("Planet").SendMessage("OnTriggerEnter2D", null);
 		Assert.Contains("echo", log);
 		Assert.Contains(log, m => m.StartsWith("1="));
 		Assert.Contains("OnTriggerEnter2D", log);
 		Assert.Null(GameObject.Find("Car").transform.parent);
-		Assert.InRange(find<Transform>("Turn").rotation.y, 0.008f, 0.009f);
+		Assert.InRange(find<Transform>("Turn").rotation.y, 0.0174f, 0.0175f);
 	}
 }

@@ -40,6 +40,13 @@ public class MenuTests : EngineTest {
 		click("RateButton");
 		Assert.Contains("OpenURL: market://details?id=" + Application.productName, log);
 		Assert.Null(GameObject.Find("RateDialog"));
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		PlayerPrefs.SetInt("isRated", 0);
+		PlayerPrefs.SetInt("levelStartCount", 4);
+		load("Game");
+		find<RateController>("Rate").gameURLiOS = "itms-apps://app";
+		click("RateButton");
+		Assert.Equal("itms-apps://app", Application.openedURL);
 		Assert.Empty(errors);
 	}
 

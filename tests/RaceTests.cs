@@ -44,6 +44,9 @@ public class RaceTests : EngineTest {
 		Assert.Equal(Vector3.up, find<Transform>("Arrow").rotation * Vector3.right);
 		Vector3 body = GameObject.Find("Body").transform.position;
 		Assert.Equal(new Vector3(body.x, body.y, -10), Camera.main.transform.position);
+		GameObject.Find("Body").transform.rotation = Quaternion.Euler(0, 0, 30);
+		frames(1);
+		Assert.Equal(330, Camera.main.transform.rotation.eulerAngles.z, 3);
 		click("PauseButton");
 		Input.acceleration = new Vector3(0, 1, 0);
 		frames(1);
@@ -82,6 +85,14 @@ public class RaceTests : EngineTest {
 		}
 		Assert.Equal(new[] { 1, 4, 8, 13, 19, 26, 34, 43, 52, 61, 70, 79, 88, 97, 106 }, fuel);
 		Assert.True(road.childCount < 11);
+		road.GetComponent<RoadGenerator>().reset();
+		road.GetComponent<RoadGenerator>().generateRoads();
+		frames(1);
+		fuel.Clear();
+		for (int id = 0; id < 11; id++) {
+			if (block(id).Find("fuel").gameObject.activeSelf) fuel.Add(id);
+		}
+		Assert.Equal(new[] { 1, 4, 8 }, fuel);
 		Assert.Empty(errors);
 	}
 
@@ -180,6 +191,7 @@ public class RaceTests : EngineTest {
 		restart();
 		Time.deltaTime = 1;
 		load("Game");
+		find<BodyScript>("Body").fuel = 100;
 		frames(1);
 		note = find<Animator>("BestTime");
 		Assert.Equal(2, PlayerPrefs.GetInt("best_time_int"));
@@ -188,6 +200,9 @@ public class RaceTests : EngineTest {
 		Assert.Equal("01:01", find<Text>("Timer").text);
 		Assert.Equal("01:01", PlayerPrefs.GetString("best_time"));
 		Assert.Equal(1, note.GetInteger("state"));
+		find<Timer>("Timer").reset();
+		frames(5);
+		Assert.Equal("01:01", PlayerPrefs.GetString("best_time"));
 		Assert.Empty(errors);
 	}
 
@@ -262,6 +277,23 @@ public class RaceTests : EngineTest {
 		Assert.StartsWith("Your car need fuel", message.text);
 		click(Camera.main.transform.position);
 		Assert.StartsWith("Rotate your device", message.text);
+		Assert.Empty(errors);
+	}
+
+	[Fact]
+	public void J8_theTutorialFinishesWhenTheItemsComeAfterTheFlags() {
+		load("Tutorial");
+		Transform flags = tutorial().Find("flags");
+		pick(part(flags, "flag"));
+		pick(flags.GetChild(5).GetComponent<Collider2D>());
+		for (int i = 0; i < 6; i++) pick(flags.GetChild(i).GetComponent<Collider2D>());
+		pick(part(tutorial(), "coin"));
+		click(Camera.main.transform.position);
+		Assert.Null(GameObject.Find("FinishTutorial"));
+		pick(part(tutorial(), "fuel"));
+		click(Camera.main.transform.position);
+		Assert.NotNull(GameObject.Find("FinishTutorial"));
+		Assert.StartsWith("Now you are ready!", find<Text>("TutorialMessage").text);
 		Assert.Empty(errors);
 	}
 

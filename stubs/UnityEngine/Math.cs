@@ -65,6 +65,14 @@ namespace UnityEngine {
 		public static Quaternion Euler(float x, float y, float z) {
 			return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, new Vector3(0, 0, 1));
 		}
+		// Unity's order: z, then x, then y; each in [0, 360).
+		public Vector3 eulerAngles {
+			get {
+				Vector3 e = new Vector3((float)Math.Asin(Mathf.Clamp(2 * (w * x - y * z), -1, 1)),
+					Mathf.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y)), Mathf.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z)));
+				return new Vector3((e.x * Mathf.Rad2Deg + 360) % 360, (e.y * Mathf.Rad2Deg + 360) % 360, (e.z * Mathf.Rad2Deg + 360) % 360);
+			}
+		}
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 		public static Quaternion operator *(Quaternion a, Quaternion b) {
 			return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,

@@ -19,7 +19,7 @@ namespace UnityEngine {
 		public static event LogCallback logMessageReceived;
 		public static string productName = "Assembly-CSharp";
 		public static string version = "1.0";
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static SystemLanguage systemLanguage {
 			get {
 				string lang = System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
@@ -59,7 +59,7 @@ namespace UnityEngine {
 
 	public struct Touch {
 		public TouchPhase phase;
-		public Vector2 position;
+		public Vector2 position, deltaPosition;
 	}
 
 	public static class Input {

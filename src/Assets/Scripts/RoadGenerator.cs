@@ -24,9 +24,10 @@ public class RoadGenerator : MonoBehaviour {
 
 	int nextOilfrenquency = 1;
 
-	int [] roadGroupCountLevel = new int[]{3,3,3, 3,3,3, 3,3,3, 3,3,3,
+	static readonly int [] startRoadGroupCountLevel = new int[]{3,3,3, 3,3,3, 3,3,3, 3,3,3,
 											3,3,3, 3,3,
 											3,3,3, 3, 1000000};
+	int [] roadGroupCountLevel = (int []) startRoadGroupCountLevel.Clone ();
 
 	int startRoadGroup = 8;
 
@@ -143,6 +144,9 @@ public class RoadGenerator : MonoBehaviour {
 		roadsIds = new Dictionary<int, int>();
 		roadsTransform = new Dictionary<int, Transform>();
 		lastRoadOrderId = -1;
+		currentRoadGroupCount = 0;
+		nextOilfrenquency = 1;
+		roadGroupCountLevel = (int []) startRoadGroupCountLevel.Clone ();
 		for (int i = 0; i < transform.childCount; i++) {
 			Destroy(transform.GetChild(i).gameObject);
 		}

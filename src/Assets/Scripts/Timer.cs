@@ -89,5 +89,6 @@ public class Timer : MonoBehaviour {
 		timerText.text = "00:00";
 		timeOut = 0;
 		isPaused = false;
+		bestTimeInt = PlayerPrefs.GetInt (bestTimeIntPerstVar, 0);
 	}
 }

@@ -133,6 +133,9 @@ public class TutorialController : MonoBehaviour {
 				message.text = helpMessages [tmpLastHelp];
 			}
 			tmpLastHelp = -1;
+			if (currentHelp > 2) {
+				playNextHelp ();
+			}
 		}
 	}
 }

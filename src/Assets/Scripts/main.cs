@@ -32,7 +32,7 @@ public class main : MonoBehaviour {
 		camera.position = new Vector3(body.position.x, body.position.y, -10);
 		camera.rotation = body.rotation;
 
-		Camera.main.transform.rotation = Quaternion.Euler (0, 0, -car.rotation.z);
+		Camera.main.transform.rotation = Quaternion.Euler (0, 0, -car.rotation.eulerAngles.z);
 		
 		dir.z = 0;
 		//нормализация вектора

@@ -14,11 +14,11 @@ public class test : MonoBehaviour {
 
 		if(Input.touches.Length > 0){
 			if(Input.GetTouch(0).phase == TouchPhase.Moved){
-				rotationX += Input.touches[0].position.x * sensitivityX;
-				rotationY += Input.touches[0].position.y * sensitivityY;
+				rotationX += Input.touches[0].deltaPosition.x * sensitivityX;
+				rotationY += Input.touches[0].deltaPosition.y * sensitivityY;
 				Quaternion xQuaternion = Quaternion.AngleAxis (rotationX, Vector3.up);
 				Quaternion yQuaternion = Quaternion.AngleAxis (rotationY, -Vector3.right);
-				transform.rotation *= xQuaternion* yQuaternion; //Quaternions are multiplied, not added. 
+				transform.rotation = xQuaternion* yQuaternion; //Quaternions are multiplied, not added. 
 			}
 		}
 		

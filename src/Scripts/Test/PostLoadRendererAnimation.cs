@@ -61,7 +61,7 @@ public class PostLoadRendererAnimation : MonoBehaviour{
 			currentAnimation = 0;
 			
 		}
-		if (!forward && currentAnimation == -1) {
+		if (!forward && currentAnimation < 0) {
 			currentAnimation = animations.Length - 1;
 		}
 		

@@ -64,7 +64,7 @@ public class RendererAnimation : MonoBehaviour{
 			currentAnimation = 0;
 			
 		}
-		if (!forward && currentAnimation == -1) {
+		if (!forward && currentAnimation < 0) {
 			currentAnimation = animations.Length - 1;
 		}
 		

@@ -50,7 +50,7 @@ public class RateController : MonoBehaviour, iButtonListener
     public void ButtonClick(iTagable tagable) {
         print ("button pressed");
         if (tagable.getTag () == 0) {
-            Application.OpenURL (gameURLAndroid);
+            Application.OpenURL (Application.platform == RuntimePlatform.IPhonePlayer ? gameURLiOS : gameURLAndroid);
             PlayerPrefs.SetInt ("isRated", 1);
         }
         if(rateContainerAnimator != null) {

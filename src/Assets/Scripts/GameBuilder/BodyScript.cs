@@ -90,7 +90,8 @@ public class BodyScript : MonoBehaviour {
 			return;
 		
 		oilImage.fillAmount = fuel / maxTankSize;
-		fuel -= fuelSpend;
+		//fuelSpend is the spend of one frame at 60 frames a second
+		fuel -= fuelSpend * 60 * Time.deltaTime;
 		if (fuel < 0)
 		{
 			die(0);
