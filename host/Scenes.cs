@@ -191,7 +191,7 @@ public static class Scenes {
 
 		RateController rate = obj("Rate", null, 0, 0).AddComponent<RateController>();
 		rate.showRateCount = 5;
-		rate.gameURLAndroid = "market://details?id=" + Application.productName;
+		rate.gameURLAndroid = "market://details?id=" + Application.identifier;
 		rate.rateDialog = obj("RateDialog", cam, 0, 0);
 		rate.rateButton = button("RateButton", rate.rateDialog.transform, -1, -1, 0, null);
 		rate.cancelButton = button("RateCancel", rate.rateDialog.transform, 1, -1, 1, null);

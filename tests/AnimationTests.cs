@@ -31,7 +31,7 @@ public class AnimationTests : EngineTest {
 		PostLoadRendererAnimation pl = new GameObject("P").AddComponent<PostLoadRendererAnimation>();
 		pl.setAnimations(new[] { "Backgrounds/day", "Backgrounds/night" }, 1);
 		pl.playNextAnimation();
-		Assert.Equal("day0(Clone)", pl.getCurrentSprite().name);
+		Assert.Equal("day0", pl.getCurrentSprite().name);
 
 		RollingAnimator roll = go.AddComponent<RollingAnimator>();
 		roll.textField = Scenes.text("R", null);
@@ -65,7 +65,7 @@ public class AnimationTests : EngineTest {
 		PostLoadRendererAnimation pl = new GameObject("P").AddComponent<PostLoadRendererAnimation>();
 		pl.setAnimations(new[] { "Backgrounds/day", "Backgrounds/night" });
 		pl.playPrevAnimation();
-		Assert.Equal("night0(Clone)", pl.getCurrentSprite().name);
+		Assert.Equal("night0", pl.getCurrentSprite().name);
 		new GameObject("B").AddComponent<BivaluedAnimationController>();
 		new GameObject("L").AddComponent<LaunchableAnimationController>();
 		Assert.Equal(2, errors.FindAll(e => e.StartsWith("MissingComponentException")).Count);

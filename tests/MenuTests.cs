@@ -38,7 +38,7 @@ public class MenuTests : EngineTest {
 		PlayerPrefs.SetInt("levelStartCount", 4);
 		load("Game");
 		click("RateButton");
-		Assert.Contains("OpenURL: market://details?id=" + Application.productName, log);
+		Assert.Contains("OpenURL: market://details?id=" + Application.identifier, log);
 		Assert.Null(GameObject.Find("RateDialog"));
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		PlayerPrefs.SetInt("isRated", 0);

@@ -19,6 +19,7 @@ namespace UnityEngine {
 		public static event LogCallback logMessageReceived;
 		public static string productName = "Assembly-CSharp";
 		public static string version = "1.0";
+		public static string identifier = "com.DefaultCompany.AssemblyCSharp";
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static SystemLanguage systemLanguage {
 			get {

@@ -17,7 +17,7 @@ public class SmothMover : MonoBehaviour {
         for (int i = mover.Count - 1; i >=0  ; i--)
         {
             Mover m = mover[i];
-            m.obj.position = Vector2.Lerp(m.startPos, m.endPos, (Time.time - m.startTime) / m.duration); 
+            m.obj.position = new Vector3(0, 0, m.obj.position.z) + (Vector3) Vector2.Lerp(m.startPos, m.endPos, (Time.time - m.startTime) / m.duration); 
 
             if (Time.time - m.startTime > m.duration) {
                 if(m.onFinish != null)

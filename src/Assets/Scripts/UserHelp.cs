@@ -37,7 +37,7 @@ public class UserHelp : MonoBehaviour {
 
 	public void setStatus(string status){
 		print("status = "+status);
-		if (currentHelp!=-1  && onStatus[currentHelp]!=status) {
+		if (currentHelp!=-1  && !isEventExist (onStatus[currentHelp], status)) {
 			stopHelp(currentHelp);
 		}
 		statusHelpCount=0;

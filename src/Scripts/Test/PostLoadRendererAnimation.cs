@@ -45,7 +45,7 @@ public class PostLoadRendererAnimation : MonoBehaviour{
 	}
 
 	public Sprite getCurrentSprite () {
-		return this.renderer.sprite;
+		return renderer == null ? null : this.renderer.sprite;
 	}
 
 	private void stepAnimation(bool forward) {
@@ -75,7 +75,7 @@ public class PostLoadRendererAnimation : MonoBehaviour{
 	}
 
 	private Sprite loadSprite (string spriteName) {		
-		Sprite sprite = Instantiate (Resources.Load (spriteName, typeof(Sprite))) as Sprite;
+		Sprite sprite = Resources.Load (spriteName, typeof(Sprite)) as Sprite;
 		return sprite;
 	}
 }

@@ -48,7 +48,7 @@ public class RendererAnimation : MonoBehaviour{
 	}
 
 	public Sprite getCurrentSprite () {
-		return this.animations [currentAnimation];
+		return currentAnimation < 0 ? null : this.animations [currentAnimation];
 	}
 
 	private void stepAnimation(bool forward) {

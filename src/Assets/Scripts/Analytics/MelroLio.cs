@@ -140,7 +140,7 @@ public class MelroLio : MonoBehaviour {
 		}
 		if (connect.isDone && connect.error == null) {
 			parceResponce(connect.text);
-		} else if (connect.error == null) {
+		} else {
 			sendingFailed();
 		}
 		isSendingData = false;
@@ -170,7 +170,7 @@ public class MelroLio : MonoBehaviour {
 		yield return connect;
 		if (connect.isDone && connect.error == null) {
 			parceResponce(connect.text);
-		} else if (connect.error == null) {
+		} else {
 			sendingFailed();
 		}
 		isSendingData = false;
@@ -184,7 +184,12 @@ public class MelroLio : MonoBehaviour {
 		log("parsing responce");
 		XmlDocument xmlDoc = new XmlDocument ();
 		xmlDoc.XmlResolver = null;
-		xmlDoc.LoadXml (text);
+		try {
+			xmlDoc.LoadXml (text);
+		} catch (XmlException) {
+			log(" server side problem0");
+			return;
+		}
 		if (xmlDoc.GetElementsByTagName ("processSuccessfull").Count == 0) {
 			log(" server side problem1");
 			return;
@@ -239,13 +244,14 @@ public class MelroLio : MonoBehaviour {
 	}
 
 	void loadEvents(){
+		FileStream file = null;
 		try{
 		log("loading events");
 		if (File.Exists (Application.persistentDataPath + "/analytics")) {
 			XmlSerializer xs = new XmlSerializer (typeof(Events[]));
 			XmlReaderSettings settings = new XmlReaderSettings ();
 			settings.XmlResolver = null;
-			FileStream file = File.Open (Application.persistentDataPath + "/analytics", FileMode.Open);
+			file = File.Open (Application.persistentDataPath + "/analytics", FileMode.Open);
 			XmlReader reader = XmlReader.Create (file, settings);
 			Events[] stored = (Events[]) xs.Deserialize (reader);
 			reader.Close ();
@@ -255,6 +261,9 @@ public class MelroLio : MonoBehaviour {
 			log ("events loaded:" + queue.queue.Count + " - " + queueToSend.queue.Count);
 		}
 		}catch{
+			if (file != null) {
+				file.Close ();
+			}
 			Debug.LogError("ERROR LOADING SERIALIZED DATA");
 			Debug.Log("ERROR LOADING SERIALIZED DATA");
 		}

@@ -61,7 +61,9 @@ public class ConfigurationReader
 		for (int i=0; i<arr.Length; i++) {
 			toRet += arr[i] + ",";
 		}
-		toRet = toRet.Substring(0, toRet.Length - 1);
+		if (arr.Length > 0) {
+			toRet = toRet.Substring(0, toRet.Length - 1);
+		}
 		return toRet + "]";
 	}
 }

@@ -11,7 +11,7 @@ public class CarTopScript : MonoBehaviour {
             }
             int type = tagable.objectTag;
             
-            if (type >= 0)
+            if (type >= 0 && gl.gameActive)
             {
                 gl.gameOver(2);
             }

@@ -74,7 +74,7 @@ public class ClickManager : MonoBehaviour {
 			isMouseDown = false;
 			draggedMouseListener = null;
 		}
-		if (draggedMouseListener != null && isMouseDown && Input.mousePosition != lastMousePos) {
+		if (draggedMouseListener != null && isMouseDown && Camera.main.ScreenToWorldPoint (Input.mousePosition) != lastMousePos) {
 			lastMousePos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 			//mouse drag event
 			draggedMouseListener.OnMyMouseDrag();
