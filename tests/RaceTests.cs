@@ -14,6 +14,15 @@ public class RaceTests : EngineTest {
 		return null;
 	}
 
+	// The order ids among the first 11 blocks that carry a fuel can.
+	static List<int> firstFuel() {
+		List<int> fuel = new List<int>();
+		for (int id = 0; id < 11; id++) {
+			if (block(id).Find("fuel").gameObject.activeSelf) fuel.Add(id);
+		}
+		return fuel;
+	}
+
 	// The tutorial's one road block.
 	static Transform tutorial() {
 		return GameObject.Find("Road").transform.GetChild(0);
@@ -68,10 +77,7 @@ public class RaceTests : EngineTest {
 		Random.InitState(7);
 		load("Game");
 		Transform road = GameObject.Find("Road").transform;
-		List<int> fuel = new List<int>();
-		for (int id = 0; id < 11; id++) {
-			if (block(id).Find("fuel").gameObject.activeSelf) fuel.Add(id);
-		}
+		List<int> fuel = firstFuel();
 		hit("BackWheel", part(block(3), "road"));
 		Assert.Equal(11, road.childCount);
 		hit("BackWheel", part(block(4), "road"));
@@ -88,11 +94,7 @@ public class RaceTests : EngineTest {
 		road.GetComponent<RoadGenerator>().reset();
 		road.GetComponent<RoadGenerator>().generateRoads();
 		frames(1);
-		fuel.Clear();
-		for (int id = 0; id < 11; id++) {
-			if (block(id).Find("fuel").gameObject.activeSelf) fuel.Add(id);
-		}
-		Assert.Equal(new[] { 1, 4, 8 }, fuel);
+		Assert.Equal(new[] { 1, 4, 8 }, firstFuel());
 		Assert.Empty(errors);
 	}
 
