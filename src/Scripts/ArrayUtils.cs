@@ -34,14 +34,14 @@ public class ArrayUtils {
 
     public static int[][] stringTo2dInt(string s, string lineSeparator, string elemSeparator)
     {
-        string[][] sss = stringTo2dString(s, lineSeparator, elemSeparator);
-        int[][] o = new int[sss.Length][];
+        string[][] cells = stringTo2dString(s, lineSeparator, elemSeparator);
+        int[][] o = new int[cells.Length][];
         for (int c = 0; c < o.Length; c++)
         {
-            o[c] = new int[sss[c].Length];
+            o[c] = new int[cells[c].Length];
             for (int b = 0; b < o[c].Length; b++)
             {
-                o[c][b] = int.Parse(sss[c][b]);
+                o[c][b] = int.Parse(cells[c][b]);
             }
         }
         return o;

@@ -60,10 +60,10 @@ public class LifeCounter : MonoBehaviour, CrontabEventListener
 
     public int[] getIcons()//получить массив изображений для отображения количества жизней
     {
-        int a = lifeCount + lifeCountDif;
+        int shownLifeCount = lifeCount + lifeCountDif;
         updateLifeCount();
         int[] iarr = new int[maxLifeCount];
-        for (int c = a; c < maxLifeCount; c++)
+        for (int c = shownLifeCount; c < maxLifeCount; c++)
             iarr[c] = 1;
         return iarr;
     }

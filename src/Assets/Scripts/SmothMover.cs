@@ -6,7 +6,7 @@ public class SmothMover : MonoBehaviour {
     public static SmothMover instance;
     public delegate void OnFinish(Mover m);
 
-    List<Mover> mover = new List<Mover>();
+    List<Mover> movers = new List<Mover>();
 
     void Awake()
     {
@@ -14,26 +14,26 @@ public class SmothMover : MonoBehaviour {
     }
     void Update()
     {
-        for (int i = mover.Count - 1; i >=0  ; i--)
+        for (int i = movers.Count - 1; i >=0  ; i--)
         {
-            Mover m = mover[i];
+            Mover m = movers[i];
             m.obj.position = new Vector3(0, 0, m.obj.position.z) + (Vector3) Vector2.Lerp(m.startPos, m.endPos, (Time.time - m.startTime) / m.duration); 
 
             if (Time.time - m.startTime > m.duration) {
                 if(m.onFinish != null)
                     m.onFinish(m);
-                mover.RemoveAt(i); 
+                movers.RemoveAt(i); 
             }
         }
     }
     public void add(Transform t, Vector3 fromPosition, Vector3 toPosition, float time)
     {
-	    mover.Add(new Mover(t, fromPosition, toPosition, time, null));
+	    movers.Add(new Mover(t, fromPosition, toPosition, time, null));
     }
     public void add(Transform t, Vector3 fromPosition, Vector3 toPosition, float time
         , OnFinish onFinish)
     {
-	    mover.Add( new Mover(t, fromPosition, toPosition, time, onFinish));
+	    movers.Add( new Mover(t, fromPosition, toPosition, time, onFinish));
     }
 
     public class Mover

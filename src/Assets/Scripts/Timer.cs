@@ -37,13 +37,13 @@ public class Timer : MonoBehaviour {
 		}
         //получаем время прошедшее с последнего кадра и заносим в переменную timeOut
         //(время с начала игры)
-		int otIntBefore = (int)timeOut;
+		int secondsBefore = (int)timeOut;
 		timeOut = timeOut + Time.deltaTime;
 		
-		int otIntAfter = (int)timeOut;
+		int secondsAfter = (int)timeOut;
 
-		if (otIntBefore != otIntAfter) {
-				timerText.text = toDoubleString (otIntAfter / 60) + ":" + toDoubleString (otIntAfter % 60);
+		if (secondsBefore != secondsAfter) {
+				timerText.text = toDoubleString (secondsAfter / 60) + ":" + toDoubleString (secondsAfter % 60);
 
             if (gl.isTutorial)
             {
@@ -51,16 +51,16 @@ public class Timer : MonoBehaviour {
             }
 
             //если прошедшее время стало больше чем лучший результат - обновляем его
-			if(otIntAfter > bestTimeInt){
+			if(secondsAfter > bestTimeInt){
 
                 //включаем список лучших результатов
 				if(bestTimeInt > 0){
 					notificationAnimator.SetInteger("state",1);
 				}
 
-				string newTime = toDoubleString (otIntAfter / 60) + ":" + toDoubleString (otIntAfter % 60);
+				string newTime = toDoubleString (secondsAfter / 60) + ":" + toDoubleString (secondsAfter % 60);
 				
-				PlayerPrefs.SetInt(bestTimeIntPerstVar, otIntAfter);
+				PlayerPrefs.SetInt(bestTimeIntPerstVar, secondsAfter);
 				PlayerPrefs.SetString(bestTimeStringPerstVar, newTime);
 			}
 

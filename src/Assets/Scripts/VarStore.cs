@@ -26,14 +26,14 @@ public class VarStore{
 
     public static void registerListenner(string varName, iWriter writer)
     {
-        HashSet<iWriter> vwriters;
+        HashSet<iWriter> writers;
         if (!listeners.ContainsKey(varName))
         {
-           vwriters = new HashSet<iWriter>();
-           listeners[varName] = vwriters;
+           writers = new HashSet<iWriter>();
+           listeners[varName] = writers;
         }
-        vwriters = listeners[varName];
-        vwriters.Add(writer);
+        writers = listeners[varName];
+        writers.Add(writer);
         writer.onVariableUpdate();
         
     }
@@ -43,10 +43,10 @@ public class VarStore{
         {
            return;
         }
-        HashSet<iWriter> vwriters = listeners[varName];
-        if(vwriters.Contains(writer))
+        HashSet<iWriter> writers = listeners[varName];
+        if(writers.Contains(writer))
         {
-            vwriters.Remove(writer);
+            writers.Remove(writer);
         }
     }
 

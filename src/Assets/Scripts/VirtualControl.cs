@@ -8,14 +8,14 @@ public class VirtualControl : MonoBehaviour {
 	public Transform road;
 	public Transform center;
 
-	Vector2 c2 = new Vector2(0.5f, 0.5f);
+	Vector2 viewportCenter = new Vector2(0.5f, 0.5f);
 	
 	// Update is called once per frame
 	void Update () {
 
-		Vector2 c1 = Camera.main.ScreenToViewportPoint(Input.mousePosition);
-		Vector2 delta = mousePos - c2;
-		print ("1=" + c1 + "    " +c2 +"   " +Vector2.Angle(c1,c2) + "   " + Mathf.Atan2(delta.y, delta.x));
+		Vector2 pointer = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+		Vector2 delta = mousePos - viewportCenter;
+		print ("1=" + pointer + "    " +viewportCenter +"   " +Vector2.Angle(pointer,viewportCenter) + "   " + Mathf.Atan2(delta.y, delta.x));
 
 
 	}

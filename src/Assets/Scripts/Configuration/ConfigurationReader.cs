@@ -5,13 +5,13 @@ public class ConfigurationReader
 {
 	public static object getValue (MonoBehaviour component, string group, string variable)
 	{
-		ConfigurationClass[] tmaComponents = component.GetComponents<ConfigurationClass> ();
-		for (int i=0; i<tmaComponents.Length; i++) {
+		ConfigurationClass[] configurations = component.GetComponents<ConfigurationClass> ();
+		for (int i=0; i<configurations.Length; i++) {
 			if(group == null){
-				return tmaComponents[i].getConfigurationValue (variable);
+				return configurations[i].getConfigurationValue (variable);
 			}
-			else if (tmaComponents[i].group.Equals (group)) {
-				return tmaComponents[i].getConfigurationValue (variable);
+			else if (configurations[i].group.Equals (group)) {
+				return configurations[i].getConfigurationValue (variable);
 			}
 		}
 		throw new UnityException("Configuration isn't found");
@@ -19,14 +19,14 @@ public class ConfigurationReader
 
 	public static List<object> getValueList (MonoBehaviour component, string group, string variable)
 	{
-		ConfigurationClass[] tmaComponents = component.GetComponents<ConfigurationClass> ();
+		ConfigurationClass[] configurations = component.GetComponents<ConfigurationClass> ();
 		List<object> toRet = new List<object> ();
-		for (int i=0; i<tmaComponents.Length; i++) {
+		for (int i=0; i<configurations.Length; i++) {
 			if(group == null){
-				toRet.Add (tmaComponents[i].getConfigurationValue (variable));
+				toRet.Add (configurations[i].getConfigurationValue (variable));
 			}
-			else if (tmaComponents[i].group.Equals (group)) {
-				toRet.Add (tmaComponents[i].getConfigurationValue (variable));
+			else if (configurations[i].group.Equals (group)) {
+				toRet.Add (configurations[i].getConfigurationValue (variable));
 			}
 		}
 		return toRet;
@@ -34,13 +34,13 @@ public class ConfigurationReader
 
 	public static Dictionary<string, object> getValueDictionary (MonoBehaviour component, string group, string variable)
 	{
-		MapConfigurationClass[] tmaComponents = component.GetComponents<MapConfigurationClass> ();
+		MapConfigurationClass[] configurations = component.GetComponents<MapConfigurationClass> ();
 		Dictionary<string, object> toRet = new Dictionary<string, object> ();
-		for (int i=0; i<tmaComponents.Length; i++) {
+		for (int i=0; i<configurations.Length; i++) {
 			if(group == null){
-				toRet.Add (tmaComponents[i].key,tmaComponents[i].getConfigurationValue (variable));
-			} else if (tmaComponents[i].group.Equals (group)) {
-				toRet.Add (tmaComponents[i].key,tmaComponents[i].getConfigurationValue (variable));
+				toRet.Add (configurations[i].key,configurations[i].getConfigurationValue (variable));
+			} else if (configurations[i].group.Equals (group)) {
+				toRet.Add (configurations[i].key,configurations[i].getConfigurationValue (variable));
 			}
 		}
 		return toRet;
@@ -49,9 +49,9 @@ public class ConfigurationReader
 
 
 	public static void clean(MonoBehaviour component){
-		ConfigurationClass[] tmaComponents = component.GetComponents<ConfigurationClass> ();
-		for (int i=0; i<tmaComponents.Length; i++) {
-			Object.Destroy(tmaComponents[i]);
+		ConfigurationClass[] configurations = component.GetComponents<ConfigurationClass> ();
+		for (int i=0; i<configurations.Length; i++) {
+			Object.Destroy(configurations[i]);
 		}
 	}
 

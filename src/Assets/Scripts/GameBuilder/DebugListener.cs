@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class DebugListener : MonoBehaviour, iButtonListener {
 
-    private float[] gArr =  {2,5,10,20,30,40,50,60,100};
+    private float[] gravities =  {2,5,10,20,30,40,50,60,100};
     public WhellGround front;
 
     public WhellGround back;
     public main main;
-    private int currentGid;
+    private int currentGravityId;
     public Transform body;
     public void ButtonClick(iTagable tagable)
     {
@@ -15,14 +15,14 @@ public class DebugListener : MonoBehaviour, iButtonListener {
         int type = tagable.getTag();
         if (type == 1)
         {
-            currentGid++;
-            if (currentGid == gArr.Length)
+            currentGravityId++;
+            if (currentGravityId == gravities.Length)
             {
-                currentGid = 0;
+                currentGravityId = 0;
             }
-            this.main.acseleration = gArr[currentGid];
+            this.main.acseleration = gravities[currentGravityId];
 
-            Toast.show("current gravity is = " + gArr[currentGid], 2);
+            Toast.show("current gravity is = " + gravities[currentGravityId], 2);
         }
         if (type == 2)
         {

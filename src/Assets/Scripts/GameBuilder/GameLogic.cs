@@ -56,12 +56,12 @@ public class GameLogic : MonoBehaviour, iButtonListener {
     {
         gameActive = false;
         timer.isPaused = true;
-        GameObject prefGgo = loadDialogPrefab("Dialogs/"+gameOverDialogName);
-        prefGgo.transform.position = new Vector3(Camera.main.transform.position.x,Camera.main.transform.position.y,5);
-        prefGgo.transform.rotation = Camera.main.transform.rotation;           
-        prefGgo.SetActive(true);
-        RendererAnimation rad = prefGgo.GetComponentInChildren<RendererAnimation>();
-        rad.startAnimation(reason);                       
+        GameObject gameOverDialog = loadDialogPrefab("Dialogs/"+gameOverDialogName);
+        gameOverDialog.transform.position = new Vector3(Camera.main.transform.position.x,Camera.main.transform.position.y,5);
+        gameOverDialog.transform.rotation = Camera.main.transform.rotation;           
+        gameOverDialog.SetActive(true);
+        RendererAnimation reasonAnimation = gameOverDialog.GetComponentInChildren<RendererAnimation>();
+        reasonAnimation.startAnimation(reason);                       
     }
     
     

@@ -10,10 +10,10 @@ public class ClickManager : MonoBehaviour {
 	void Start () {
 		foreach (KeyValuePair<int, List<MouseListenner>> v in listenersByStates.getStore()) {
 			v.Value.AddRange(commonListeners);
-			v.Value.Sort(SortByNameAscending);
+			v.Value.Sort(sortByOrderInLayerDescending);
 		}
 	}
-	public int SortByNameAscending(MouseListenner v1, MouseListenner v2)
+	public int sortByOrderInLayerDescending(MouseListenner v1, MouseListenner v2)
 	{
 		return v2.orderInLayer.CompareTo(v1.orderInLayer);
 	}

@@ -5,21 +5,21 @@ public class DefaultMouseListener : MouseListenner {
 	public Vector2 rightUpPoint;
 	public override bool isCoverPixel (Vector3 position)
 	{
-		Vector2 leftDownPoint2 = transform.TransformPoint (leftDownPoint);
- 		Vector2 rightUpPoint2 = transform.TransformPoint (rightUpPoint);
-		bool ret = (position.x - leftDownPoint2.x) * (position.x - rightUpPoint2.x) < 0
-			&& (position.y - leftDownPoint2.y) * (position.y - rightUpPoint2.y) < 0;
+		Vector2 worldLeftDown = transform.TransformPoint (leftDownPoint);
+ 		Vector2 worldRightUp = transform.TransformPoint (rightUpPoint);
+		bool ret = (position.x - worldLeftDown.x) * (position.x - worldRightUp.x) < 0
+			&& (position.y - worldLeftDown.y) * (position.y - worldRightUp.y) < 0;
 		return ret;
 	}
 
 	public override void onGUIDraw(MouseListenner.Drawer drawer) {
-		Vector2 leftDownPoint2 = transform.TransformPoint (leftDownPoint);
-		Vector2 rightUpPoint2 = transform.TransformPoint (rightUpPoint);
-		drawer.drawLine (new Vector2 (leftDownPoint2.x, leftDownPoint2.y), new Vector2 (leftDownPoint2.x, rightUpPoint2.y), Color.green);
-		drawer.drawLine (new Vector2 (leftDownPoint2.x, leftDownPoint2.y), new Vector2 (rightUpPoint2.x, leftDownPoint2.y), Color.green);
+		Vector2 worldLeftDown = transform.TransformPoint (leftDownPoint);
+		Vector2 worldRightUp = transform.TransformPoint (rightUpPoint);
+		drawer.drawLine (new Vector2 (worldLeftDown.x, worldLeftDown.y), new Vector2 (worldLeftDown.x, worldRightUp.y), Color.green);
+		drawer.drawLine (new Vector2 (worldLeftDown.x, worldLeftDown.y), new Vector2 (worldRightUp.x, worldLeftDown.y), Color.green);
 		
-		drawer.drawLine (new Vector2 (rightUpPoint2.x, rightUpPoint2.y), new Vector2 (leftDownPoint2.x, rightUpPoint2.y), Color.green);
-		drawer.drawLine (new Vector2 (rightUpPoint2.x, rightUpPoint2.y), new Vector2 (rightUpPoint2.x, leftDownPoint2.y), Color.green);
+		drawer.drawLine (new Vector2 (worldRightUp.x, worldRightUp.y), new Vector2 (worldLeftDown.x, worldRightUp.y), Color.green);
+		drawer.drawLine (new Vector2 (worldRightUp.x, worldRightUp.y), new Vector2 (worldRightUp.x, worldLeftDown.y), Color.green);
 	}
 
 	public override void onGUIAdjust ()
