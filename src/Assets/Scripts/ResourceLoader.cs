@@ -20,12 +20,10 @@ public class ResourceLoader : MonoBehaviour {
     }
     public AudioClip loadAudioClip(string audioClipName)
     {
-        AudioClip clip = Instantiate(Resources.Load(audioClipName, typeof(AudioClip))) as AudioClip;
-        return clip;
+        return Instantiate(Resources.Load(audioClipName, typeof(AudioClip))) as AudioClip;
     }
     public Sprite loadSprite(string spriteName)
     {
-        Sprite sprite = Instantiate(Resources.Load(spriteName, typeof(Sprite))) as Sprite;
-        return sprite;
+        return Instantiate(Resources.Load(spriteName, typeof(Sprite))) as Sprite;
     }
 }

@@ -29,8 +29,7 @@ public class TutorialController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Transform go = GameObject.Find ("Road").transform;
-		road = go.GetChild (0);
+		road = GameObject.Find ("Road").transform.GetChild (0);
 
 		if (road == null) {
 			return;
@@ -84,7 +83,7 @@ public class TutorialController : MonoBehaviour {
 	}
 
 	void showHelp(int helpIndex) {
-		tutorialAnimator.GetComponent<Animator>().SetInteger("state", helpIndex + 1);
+		tutorialAnimator.SetInteger("state", helpIndex + 1);
 
 		message.text = string.Empty;
 

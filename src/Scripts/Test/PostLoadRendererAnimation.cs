@@ -75,7 +75,6 @@ public class PostLoadRendererAnimation : MonoBehaviour{
 	}
 
 	private Sprite loadSprite (string spriteName) {		
-		Sprite sprite = Resources.Load (spriteName, typeof(Sprite)) as Sprite;
-		return sprite;
+		return Resources.Load (spriteName, typeof(Sprite)) as Sprite;
 	}
 }

@@ -226,12 +226,12 @@ public class MelroLio : MonoBehaviour {
 	}
 	string getSerializedList (Events requestList)
 	{
-		Stream MemStream = new MemoryStream ();
+		MemoryStream memStream = new MemoryStream ();
 		XmlSerializer xs = new XmlSerializer (typeof(Events));
-		xs.Serialize (MemStream, requestList);
-		MemStream.Flush ();
-		string xmlString = Encoding.Default.GetString (((MemoryStream)MemStream).ToArray ());
-		MemStream.Close ();
+		xs.Serialize (memStream, requestList);
+		memStream.Flush ();
+		string xmlString = Encoding.Default.GetString (memStream.ToArray ());
+		memStream.Close ();
 		return xmlString;
 	}
 

@@ -42,8 +42,7 @@ public class CarConfigurator : MonoBehaviour {
 		WheelJoint2D[] wj2d = carBody.GetComponents<WheelJoint2D> ();
 		for (int i = 0; i < wj2d.Length; i++) 
 		{
-			JointSuspension2D js2d = new JointSuspension2D ();
-			js2d = wj2d [i].suspension;
+			JointSuspension2D js2d = wj2d [i].suspension;
 			
 			js2d.dampingRatio = suspensionDampingRatios [currentSuspensionLevel];
 			js2d.frequency = suspensionFrequencies [currentSuspensionLevel];

@@ -110,17 +110,14 @@ public class GameLogic : MonoBehaviour, iButtonListener {
     
     
     private Sprite loadSprite(string spriteName){
-        Sprite go = Instantiate(Resources.Load(spriteName,typeof(Sprite))) as Sprite; 
-        return go;
+        return Instantiate(Resources.Load(spriteName,typeof(Sprite))) as Sprite; 
     }
     private GameObject loadDialogPrefab(string prefabName ){
-        GameObject go = Instantiate(Resources.Load(prefabName,typeof(GameObject))) as GameObject; 
-        return go; 
+        return Instantiate(Resources.Load(prefabName,typeof(GameObject))) as GameObject; 
     }
     
     private AudioClip loadAudioClip(string audioClipName){
-        AudioClip ac = Instantiate(Resources.Load(audioClipName,typeof(AudioClip))) as AudioClip;
-        return ac;
+        return Instantiate(Resources.Load(audioClipName,typeof(AudioClip))) as AudioClip;
     }
     
 }

@@ -47,8 +47,7 @@ public class ClickManager : MonoBehaviour {
 	}
 
 	static ClickManager getMe(){
-		ClickManager me = FindObjectOfType<ClickManager>();
-		return me;
+		return FindObjectOfType<ClickManager>();
 	}
 	
 	void Update () {

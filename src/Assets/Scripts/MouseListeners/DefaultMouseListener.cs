@@ -7,9 +7,8 @@ public class DefaultMouseListener : MouseListenner {
 	{
 		Vector2 worldLeftDown = transform.TransformPoint (leftDownPoint);
  		Vector2 worldRightUp = transform.TransformPoint (rightUpPoint);
-		bool ret = (position.x - worldLeftDown.x) * (position.x - worldRightUp.x) < 0
+		return (position.x - worldLeftDown.x) * (position.x - worldRightUp.x) < 0
 			&& (position.y - worldLeftDown.y) * (position.y - worldRightUp.y) < 0;
-		return ret;
 	}
 
 	public override void onGUIDraw(MouseListenner.Drawer drawer) {
