@@ -46,7 +46,7 @@ public class AnalyticsTests : EngineTest, IDisposable {
 	}
 
 	[Fact]
-	public void J18_queuedEventsReachTheServerOnQuitAndWaitWhileItIsDown() {
+	public void queuedEventsReachTheServerOnQuitAndWaitWhileItIsDown() {
 		serve();
 		load("MainMenu");
 		MelroLio.addValue("score", "5");
@@ -69,7 +69,7 @@ public class AnalyticsTests : EngineTest, IDisposable {
 	}
 
 	[Fact]
-	public void J18_daemonRetriesAfterAFailureOrADenialAndSendsOldEvents() {
+	public void daemonRetriesAfterAFailureOrADenialAndSendsOldEvents() {
 		PlayerPrefs.SetInt("deviceInfoSent", 1);
 		File.WriteAllText(Application.persistentDataPath + "/analytics",
 			"<ArrayOfEvents><Events><events><event name=\"old\" value=\"1\" time=\"0\" /></events></Events><Events /></ArrayOfEvents>");
@@ -86,7 +86,7 @@ public class AnalyticsTests : EngineTest, IDisposable {
 	}
 
 	[Fact]
-	public void J19_gaDefaultLogsStartGameAndEventsUntilDestroyed() {
+	public void gaDefaultLogsStartGameAndEventsUntilDestroyed() {
 		load("MainMenu");
 		Assert.Contains("GA session started", log);
 		Assert.Contains("GA event: category=StartGame action=game name : " + Application.productName + ", game version : "

@@ -4,7 +4,7 @@ using Xunit;
 
 public class AnimationTests : EngineTest {
 	[Fact]
-	public void J28_animationsSetSpritesPositionsAndAnimatorValuesAndMove() {
+	public void animationsSetSpritesPositionsAndAnimatorValuesAndMove() {
 		GameObject go = new GameObject("A");
 		Animator an = go.AddComponent<Animator>();
 		RendererAnimation ra = Scenes.animation(go, Scenes.sprites("s", 3));
@@ -72,7 +72,7 @@ public class AnimationTests : EngineTest {
 	}
 
 	[Fact]
-	public void J29_bezierColliderFollowsItsCurves() {
+	public void bezierColliderFollowsItsCurves() {
 		CubicBezierCollider b = new GameObject("B").AddComponent<CubicBezierCollider>();
 		b.positions = new[] { new Vector3(0, 0), new Vector3(1, 3), new Vector3(2, 3), new Vector3(3, 0), new Vector3(4, -3), new Vector3(5, -3), new Vector3(6, 0) };
 		b.steps = 2;
@@ -94,7 +94,7 @@ public class AnimationTests : EngineTest {
 	}
 
 	[Fact]
-	public void J29_aMovableFigureGetsABoxPerActiveSquare() {
+	public void aMovableFigureGetsABoxPerActiveSquare() {
 		ColliderManager cm = figure();
 		cm.updateCollider();
 		BoxCollider2D[] boxes = cm.GetComponents<BoxCollider2D>();

@@ -4,7 +4,7 @@ using Xunit;
 
 public class ConfigurationTests : EngineTest {
 	[Fact]
-	public void J21_readsConfigurationByGroupListAndDictionaryThenCleans() {
+	public void readsConfigurationByGroupListAndDictionaryThenCleans() {
 		testMainClass main = null;
 		Engine.Build(delegate {
 			GameObject go = new GameObject("Config");

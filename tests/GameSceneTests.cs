@@ -4,7 +4,7 @@ using Xunit;
 
 public class GameSceneTests : EngineTest {
 	[Fact]
-	public void J1_raceStartLaysTheRoadAndConfiguresTheCarFromTheGarage() {
+	public void raceStartLaysTheRoadAndConfiguresTheCarFromTheGarage() {
 		PlayerPrefs.SetInt("currentWheelLevel", 3);
 		PlayerPrefs.SetInt("currentInjectorLevel", 2);
 		PlayerPrefs.SetInt("currentSuspensionLevel", 1);
@@ -34,7 +34,7 @@ public class GameSceneTests : EngineTest {
 	}
 
 	[Fact]
-	public void J5_raceEndsWhenTheFuelRunsOut() {
+	public void raceEndsWhenTheFuelRunsOut() {
 		Time.deltaTime = 1f / 30;
 		load("Game");
 		BodyScript bs = find<BodyScript>("Body");

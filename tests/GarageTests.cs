@@ -7,7 +7,7 @@ public class GarageTests : EngineTest {
 	static bool shown(string name) { return find<BivaluedAnimationController>(name).isAnimationTrue(); }
 
 	[Fact]
-	public void J15_boughtColorIsSavedAndWornInTheRace() {
+	public void boughtColorIsSavedAndWornInTheRace() {
 		StoreInventory.GiveItem(DataIAP.COINS_ID, 120);
 		load("Garage");
 		Assert.Null(GameObject.Find("ColorBuy"));
@@ -27,7 +27,7 @@ public class GarageTests : EngineTest {
 	}
 
 	[Fact]
-	public void J16_upgradeRaisesTheLevelForTheShownCost() {
+	public void upgradeRaisesTheLevelForTheShownCost() {
 		StoreInventory.GiveItem(DataIAP.COINS_ID, 250);
 		load("Garage");
 		Assert.Equal("200", text("InjectorCost"));

@@ -11,7 +11,7 @@ public class InputTests : EngineTest {
 	}
 
 	[Fact]
-	public void J20_clickReachesTheButtonListenerWithItsTag() {
+	public void clickReachesTheButtonListenerWithItsTag() {
 		Recorder recorder = new Recorder();
 		ButtonScript button = null;
 		Engine.Build(delegate {
@@ -52,7 +52,7 @@ public class InputTests : EngineTest {
 	}
 
 	[Fact]
-	public void J20_theHighestOrderInLayerTakesTheClick() {
+	public void theHighestOrderInLayerTakesTheClick() {
 		Recorder recorder = new Recorder();
 		Engine.Build(delegate {
 			Scenes.common();
@@ -67,7 +67,7 @@ public class InputTests : EngineTest {
 	}
 
 	[Fact]
-	public void J20_testlistenerPrintsItsNumber() {
+	public void testlistenerPrintsItsNumber() {
 		Engine.Build(delegate {
 			Scenes.common();
 			testlistener t = Scenes.obj("Test", null, 0, 0).AddComponent<testlistener>();

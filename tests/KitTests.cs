@@ -52,7 +52,7 @@ public class KitTests : EngineTest {
 	}
 
 	[Fact]
-	public void J22_crontabTicksPutRecoveredLivesAndTimeOnScreen() {
+	public void crontabTicksPutRecoveredLivesAndTimeOnScreen() {
 		VarStore.setVar("lifeCount", null);
 		PlayerPrefs.SetInt("GlobalLifeCount", 2);
 		recoveryStarted(130);
@@ -136,7 +136,7 @@ public class KitTests : EngineTest {
 	}
 
 	[Fact]
-	public void J23_levelGridSlidesToAGroupAndAClickStartsALevel() {
+	public void levelGridSlidesToAGroupAndAClickStartsALevel() {
 		Levels data = levels();
 		Assert.Equal("L3L4", titles());
 		click("Prev");
@@ -204,7 +204,7 @@ public class KitTests : EngineTest {
 	}
 
 	[Fact]
-	public void J24_helpsStartAndFinishOnEventsAndOneThatDoesNotRepeatRetires() {
+	public void helpsStartAndFinishOnEventsAndOneThatDoesNotRepeatRetires() {
 		TestButtonListener tbl = helps();
 		Assert.Equal(1, press(tbl, 4));
 		Assert.Equal(1, press(tbl, 1));
@@ -234,7 +234,7 @@ public class KitTests : EngineTest {
 	}
 
 	[Fact]
-	public void J25_keysAreLookedUpInTheChosenLanguage() {
+	public void keysAreLookedUpInTheChosenLanguage() {
 		Assert.Equal("Privet", localization(1).getLocalizedString("[hi]Hi"));
 	}
 
@@ -255,7 +255,7 @@ public class KitTests : EngineTest {
 	}
 
 	[Fact]
-	public void J26_timerTicksEachSecondWritingMinutesAndSeconds() {
+	public void timerTicksEachSecondWritingMinutesAndSeconds() {
 		Rec rec = new Rec();
 		SimpleTimer st = timer(rec);
 		st.setTime(62);
@@ -279,7 +279,7 @@ public class KitTests : EngineTest {
 	}
 
 	[Fact]
-	public void J27_kernelTellsOnlyTheListenersOfTheEventsType() {
+	public void kernelTellsOnlyTheListenersOfTheEventsType() {
 		Kernel k = new GameObject("K").AddComponent<Kernel>();
 		Rec started = new Rec(), over = new Rec();
 		k.registerListener(AbstractGameKernel.GAME_STARTED, started);
@@ -290,7 +290,7 @@ public class KitTests : EngineTest {
 	}
 
 	[Fact]
-	public void J30_persistentValuesStoreWriterDictionaryAndLoader() {
+	public void persistentValuesStoreWriterDictionaryAndLoader() {
 		new PersistensInt("p", 7, false).IntValue = 8;
 		new PersistensInt("q", 7, true).IntValue = 9;
 		new IntPersistensVariable("r", 3).IntValue = 4;
@@ -333,7 +333,7 @@ public class KitTests : EngineTest {
 	}
 
 	[Fact]
-	public void J31_smallSceneScriptsEchoLogDropAndTurn() {
+	public void smallSceneScriptsEchoLogDropAndTurn() {
 		Scenes.common();
 		new GameObject("Echo").AddComponent<EchoScript>().message = "echo";
 		Scenes.obj("Car", new GameObject("Space").AddComponent<spaceScript>().transform, 1, 0);

@@ -13,7 +13,7 @@ public class MenuTests : EngineTest {
 	}
 
 	[Fact]
-	public void J10_menuShowsBestTimeAndCoins() {
+	public void menuShowsBestTimeAndCoins() {
 		PlayerPrefs.SetString("best_time", "01:23");
 		StoreInventory.GiveItem(DataIAP.COINS_ID, 70);
 		load("MainMenu");
@@ -23,7 +23,7 @@ public class MenuTests : EngineTest {
 	}
 
 	[Fact]
-	public void J11_tutorialOfferOnTheFirstRunOnly() {
+	public void tutorialOfferOnTheFirstRunOnly() {
 		load("MainMenu");
 		Assert.NotNull(GameObject.Find("TutorialOffer"));
 		click("Cancel");
@@ -34,7 +34,7 @@ public class MenuTests : EngineTest {
 	}
 
 	[Fact]
-	public void J12_rateDialogOpensTheStorePage() {
+	public void rateDialogOpensTheStorePage() {
 		PlayerPrefs.SetInt("levelStartCount", 4);
 		load("Game");
 		click("RateButton");
@@ -51,7 +51,7 @@ public class MenuTests : EngineTest {
 	}
 
 	[Fact]
-	public void J12_rateDialogComesEveryFifthStartUntilRated() {
+	public void rateDialogComesEveryFifthStartUntilRated() {
 		for (int round = 0; round < 3; round++) {
 			for (int i = 1; i < 5; i++) {
 				load("Game");
@@ -69,7 +69,7 @@ public class MenuTests : EngineTest {
 	}
 
 	[Fact]
-	public void J13_scenesLoadThroughTheLoadingScreen() {
+	public void scenesLoadThroughTheLoadingScreen() {
 		load("MainMenu");
 		click("Garage");
 		Assert.Equal("LoadingScene", Application.loadedLevelName);
@@ -95,7 +95,7 @@ public class MenuTests : EngineTest {
 	}
 
 	[Fact]
-	public void J14_soundButtonTurnsSoundOff() {
+	public void soundButtonTurnsSoundOff() {
 		load("MainMenu");
 		AudioSource music = find<AudioSource>("Music");
 		Assert.True(music.enabled);
@@ -112,7 +112,7 @@ public class MenuTests : EngineTest {
 	}
 
 	[Fact]
-	public void J14_soundSettingSurvivesSceneLoadsWithOneMenuMusic() {
+	public void soundSettingSurvivesSceneLoadsWithOneMenuMusic() {
 		load("MainMenu");
 		click("SoundButton");
 		click("Garage");
@@ -129,7 +129,7 @@ public class MenuTests : EngineTest {
 	}
 
 	[Fact]
-	public void J17_balanceChangesUpdateTheCoinsText() {
+	public void balanceChangesUpdateTheCoinsText() {
 		load("MainMenu");
 		Assert.Contains("SOOMLA INITIALIZED", log);
 		StoreInventory.GiveItem(DataIAP.COINS_ID, 30);

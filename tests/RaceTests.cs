@@ -45,7 +45,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J2_tiltTurnsGravityTheArrowAndMovesTheCamera() {
+	public void tiltTurnsGravityTheArrowAndMovesTheCamera() {
 		load("Game");
 		Input.acceleration = new Vector3(0.5f, 0, 0);
 		frames(1);
@@ -64,7 +64,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J3_aWheelOnTheLastBlocksLaysTheNext() {
+	public void aWheelOnTheLastBlocksLaysTheNext() {
 		load("Game");
 		hit("FrontWheel", part(block(9), "road"));
 		Assert.Equal(12, GameObject.Find("Road").transform.childCount);
@@ -73,7 +73,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J3_roadRules() {
+	public void roadRules() {
 		Random.InitState(7);
 		load("Game");
 		Transform road = GameObject.Find("Road").transform;
@@ -99,7 +99,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J4_fuelAndCoinsArePickedUpAndTheCoinsGoToTheWallet() {
+	public void fuelAndCoinsArePickedUpAndTheCoinsGoToTheWallet() {
 		StoreInventory.GiveItem("coin_currency_ID", 5);
 		load("Game");
 		BodyScript bs = find<BodyScript>("Body");
@@ -119,7 +119,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J14_pickupsAreSilentWithTheSoundOff() {
+	public void pickupsAreSilentWithTheSoundOff() {
 		PlayerPrefs.SetInt("sound", 0);
 		load("Game");
 		pick(part(block(1), "coin"));
@@ -130,7 +130,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J4_theTankCapsTheFuelAndTheTutorialKeepsItsCoins() {
+	public void theTankCapsTheFuelAndTheTutorialKeepsItsCoins() {
 		load("Tutorial");
 		BodyScript bs = find<BodyScript>("Body");
 		bs.fuel = 40;
@@ -146,7 +146,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J5_airtimeAndRoofEndsShowTheirReasons() {
+	public void airtimeAndRoofEndsShowTheirReasons() {
 		Time.deltaTime = 0.25f;
 		load("Game");
 		Transform body = GameObject.Find("Body").transform;
@@ -182,7 +182,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J6_theBestTimeIsSavedWhenBeatenAndAnnouncedOverAnEarlierOne() {
+	public void theBestTimeIsSavedWhenBeatenAndAnnouncedOverAnEarlierOne() {
 		Time.deltaTime = 1;
 		load("Game");
 		frames(1);
@@ -209,7 +209,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J6_noBestTimeInTheTutorial() {
+	public void noBestTimeInTheTutorial() {
 		Time.deltaTime = 1;
 		load("Tutorial");
 		frames(3);
@@ -219,7 +219,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J7_pauseContinuePauseAgainAndRestart() {
+	public void pauseContinuePauseAgainAndRestart() {
 		load("Game");
 		Timer timer = find<Timer>("Timer");
 		click("PauseButton");
@@ -242,7 +242,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J8_tutorialHintsInOrderThenTheFinishDialog() {
+	public void tutorialHintsInOrderThenTheFinishDialog() {
 		load("Tutorial");
 		Text message = find<Text>("TutorialMessage");
 		Transform flags = tutorial().Find("flags");
@@ -265,7 +265,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J8_aTapClosesTheCoinAndFuelHints() {
+	public void aTapClosesTheCoinAndFuelHints() {
 		load("Tutorial");
 		Text message = find<Text>("TutorialMessage");
 		Animator hint = find<Animator>("TutorialController");
@@ -283,7 +283,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J8_theTutorialFinishesWhenTheItemsComeAfterTheFlags() {
+	public void theTutorialFinishesWhenTheItemsComeAfterTheFlags() {
 		load("Tutorial");
 		Transform flags = tutorial().Find("flags");
 		pick(part(flags, "flag"));
@@ -300,7 +300,7 @@ public class RaceTests : EngineTest {
 	}
 
 	[Fact]
-	public void J9_debugButtonsChangeGravityAndMotors() {
+	public void debugButtonsChangeGravityAndMotors() {
 		load("Game");
 		click("DebugGravity");
 		Assert.Equal(5f, find<main>("Main").acseleration);
