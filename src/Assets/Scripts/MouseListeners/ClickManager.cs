@@ -73,10 +73,13 @@ public class ClickManager : MonoBehaviour {
 			isMouseDown = false;
 			draggedMouseListener = null;
 		}
-		if (draggedMouseListener != null && isMouseDown && Camera.main.ScreenToWorldPoint (Input.mousePosition) != lastMousePos) {
-			lastMousePos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-			//mouse drag event
-			draggedMouseListener.OnMyMouseDrag();
+		if (draggedMouseListener != null && isMouseDown) {
+			Vector3 mousePos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			if (mousePos != lastMousePos) {
+				lastMousePos = mousePos;
+				//mouse drag event
+				draggedMouseListener.OnMyMouseDrag();
+			}
 		}
 	}
 }
